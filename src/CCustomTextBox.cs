@@ -427,6 +427,23 @@ namespace CustomTextBox{
             this.EnabledChanged -= new EventHandler(this.CustomTextBoxEnabledChanged);
             this.EnabledChanged += new EventHandler(this.CustomTextBoxEnabledChanged);
             
+			// Undo
+			this.mnuUndo = new MenuItem();
+			this.mnuUndo.Index = 1;
+			this.mnuUndo.OwnerDraw = true;
+			this.mnuUndo.Shortcut = Shortcut.CtrlZ;
+			this.mnuUndo.ShowShortcut = false;		
+			this.mnuUndo.Click += new System.EventHandler( this.mnuUndoClick);
+			this.mnuUndo.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.mnuDrawItem);
+			this.mnuUndo.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.mnuMeasureItem);
+			this.mnuUndo.Text = UNDO;
+			// Seperater
+			this.mnuSep1 = new MenuItem();
+			this.mnuSep1.Index = 2;
+			this.mnuSep1.OwnerDraw = true;
+			this.mnuSep1.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.mnuDrawItem);
+			this.mnuSep1.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.mnuMeasureItem);
+			this.mnuSep1.Text = "-";
 			// Cut
 			this.mnuCut = new MenuItem();
 			this.mnuCut.Index = 3;
@@ -471,6 +488,8 @@ namespace CustomTextBox{
 			this.mnuSep2 = new MenuItem();
 			this.mnuSep2.Index = 7;
 			this.mnuSep2.OwnerDraw = true;
+			this.mnuSep2.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.mnuDrawItem);
+			this.mnuSep2.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.mnuMeasureItem);
 			this.mnuSep2.Text = "-";			
 			// Select all
 			this.mnuSelectAll = new MenuItem();
@@ -485,10 +504,14 @@ namespace CustomTextBox{
 			// context
 			this.DetectUrls = false;
 			this.ContextMenu = new ContextMenu();
+			this.ContextMenu.MenuItems.Add(this.mnuUndo);
+			this.ContextMenu.MenuItems.Add(this.mnuSep1);
 			this.ContextMenu.MenuItems.Add(this.mnuCut);
 			this.ContextMenu.MenuItems.Add(this.mnuCopy);
 			this.ContextMenu.MenuItems.Add(this.mnuPaste);
 			this.ContextMenu.MenuItems.Add(this.mnuDelete);
+			this.ContextMenu.MenuItems.Add(this.mnuSep2);
+			this.ContextMenu.MenuItems.Add(this.mnuSelectAll);
 			this.ContextMenu.Popup+=new EventHandler(this.ContextMenuPopup);
 			this.SetNumberFormatInfo();
 
@@ -514,6 +537,10 @@ namespace CustomTextBox{
             if (delete != null && String.Empty != delete)
             {
                 this.mnuDelete.Text = delete;
+            }
+            if (undo != null && String.Empty != undo)
+            {
+                this.mnuUndo.Text = undo;
             }
         }
 		#endregion
@@ -1814,6 +1841,7 @@ namespace CustomTextBox{
         #region Menu
         public void mnuUndoClick(object sender, System.EventArgs e)
         {
+            this.UndoText();
         }
 
         public void mnuCopyClick(object sender, System.EventArgs e)
@@ -1912,7 +1940,7 @@ namespace CustomTextBox{
 
                 // Paste is enabled only when the clipboard holds non-empty Unicode text, including
                 // text converted from other formats.
-                string strCBText = (string)Clipboard.GetDataObject().GetData(DataFormats.UnicodeText, true);
+                string strCBText = Clipboard.GetText(TextDataFormat.UnicodeText);
                 if (strCBText == null || strCBText == string.Empty)
                 {
                     this.mnuPaste.Enabled = false;

@@ -18,6 +18,18 @@ namespace CustomTextBox.Tests{
         }
 
         [Fact]
+        public void MenuHoldsItsItemsInOrder()
+        {
+            TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerDec);
+            string[] texts = new string[box.ContextMenu.MenuItems.Count];
+            for (int i = 0; i < texts.Length; i++)
+            {
+                texts[i] = box.ContextMenu.MenuItems[i].Text;
+            }
+            Assert.Equal(new string[] { "&Undo", "-", "Cu&t", "&Copy", "&Paste", "&Delete", "-", "Select &All" }, texts);
+        }
+
+        [Fact]
         public void ItemsAreMeasuredAndPaintedByCDrawMenu()
         {
             TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerDec);
@@ -27,6 +39,9 @@ namespace CustomTextBox.Tests{
                 MeasureItemEventArgs measure = new MeasureItemEventArgs(graphics, 0);
                 Raise(box.mnuCut, "OnMeasureItem", measure);
                 Assert.True(measure.ItemHeight > 10 && measure.ItemWidth > 20);
+                MeasureItemEventArgs measureSeperator = new MeasureItemEventArgs(graphics, 6);
+                Raise(box.mnuSep2, "OnMeasureItem", measureSeperator);
+                Assert.InRange(measureSeperator.ItemHeight, 1, measure.ItemHeight / 2);
                 Rectangle bounds = new Rectangle(0, 0, measure.ItemWidth, measure.ItemHeight);
                 Raise(box.mnuCut, "OnDrawItem", new DrawItemEventArgs(graphics, SystemFonts.MenuFont, bounds, 0, DrawItemState.Selected));
                 Color highlight = SystemColors.Highlight;
@@ -78,6 +93,9 @@ namespace CustomTextBox.Tests{
             box.Select(0, 0);
             box.ContextMenuPopup(null, EventArgs.Empty);
             Assert.False(box.mnuCut.Enabled || box.mnuCopy.Enabled || box.mnuDelete.Enabled);
+            Clipboard.Clear();
+            box.ContextMenuPopup(null, EventArgs.Empty);
+            Assert.False(box.mnuPaste.Enabled);
             box.ReadOnly = true;
             box.Select(0, 1);
             box.ContextMenuPopup(null, EventArgs.Empty);
@@ -89,11 +107,12 @@ namespace CustomTextBox.Tests{
         public void LoadMenuTextRenamesGivenItems()
         {
             TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerDec);
-            box.LoadMenuText("Aus&schneiden", null, "", "&Löschen", null);
+            box.LoadMenuText("Aus&schneiden", null, "", "&Löschen", "&Rückgängig");
             Assert.Equal("Aus&schneiden", box.mnuCut.Text);
             Assert.Equal("&Copy", box.mnuCopy.Text);
             Assert.Equal("&Paste", box.mnuPaste.Text);
             Assert.Equal("&Löschen", box.mnuDelete.Text);
+            Assert.Equal("&Rückgängig", box.mnuUndo.Text);
         }
 
         [Fact]
@@ -102,7 +121,7 @@ namespace CustomTextBox.Tests{
             TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerDec);
             box.Type("12");
             Assert.True(box.CanUndoText());
-            box.UndoText();
+            box.mnuUndo.PerformClick();
             Assert.Equal("", box.Text);
             Assert.False(box.TextModified || box.CanUndoText());
             box.Type("3");
@@ -112,6 +131,18 @@ namespace CustomTextBox.Tests{
             Assert.Equal("3", box.Text);
             box.SetCanUndo(true);
             Assert.True(box.CanUndoText());
+        }
+
+        [Fact]
+        public void SelectAllWorksFromMenuAndShortcut()
+        {
+            TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerDec);
+            box.Type("34");
+            box.mnuSelectAll.PerformClick();
+            Assert.Equal("34", box.SelectedText);
+            box.Select(0, 0);
+            Assert.True(box.PressCmdKey(Keys.Control | Keys.A));
+            Assert.Equal("34", box.SelectedText);
         }
     }
 }
