@@ -613,10 +613,7 @@ namespace CustomTextBox{
                         // happens.
                         if (Minimum != Maximum)
                         {
-                            // The range test parses the text with the invariant format, not the
-                            // culture format. In a culture where "," is the separator, that parse
-                            // may fail and fall back to Minimum.
-                            decimal number = ConvertFromStandardTextToDec(currentText);
+                            decimal number = ConvertFromFormatTextToDec(currentText);
                             if (number < Minimum)
                             {
                                 currentText = this.Minimum.ToString("N", this.numberFormatInfo);
@@ -680,7 +677,7 @@ namespace CustomTextBox{
                         }
                         if (Minimum != Maximum)
                         {
-                            decimal number = ConvertFromStandardTextToDec(currentText);
+                            decimal number = ConvertFromFormatTextToDec(currentText);
                             if (number < Minimum)
                             {
                                 currentText = this.Minimum.ToString("N", this.numberFormatInfo);
@@ -1014,17 +1011,7 @@ namespace CustomTextBox{
         private bool CheckInputCharForDecAndOctInt(char inputChar)
         {
             this.SetNumberFormatInfo();
-            int selectionStart = 0;
-            if (this.SelectedText == String.Empty)
-            {
-                selectionStart = this.SelectionStart;
-            }
-            else
-            {
-                // When text is selected, its start is found with IndexOf. If the same text appears
-                // earlier in the box, this returns the earlier position.
-                selectionStart = this.Text.IndexOf(this.SelectedText);
-            }
+            int selectionStart = this.SelectionStart;
             // The selection is removed before any check, so each rule judges the text as it will
             // be just before the new character goes in.
             string text = this.Text.Remove(selectionStart, this.SelectedText.Length);
@@ -1069,23 +1056,14 @@ namespace CustomTextBox{
         private bool CheckInputCharForHex(char inputChar)
         {
             this.SetNumberFormatInfo();
-            int selectionStart = 0;
-            if (this.SelectedText == String.Empty)
-            {
-                selectionStart = this.SelectionStart;
-            }
-            else
-            {
-                selectionStart = this.Text.IndexOf(this.SelectedText);
-            }
+            int selectionStart = this.SelectionStart;
             // The new character is inserted where it will go. The key is rejected if the resulting
             // hex value would be greater than Maximum.
             string stringHex = this.Text.Remove(selectionStart, this.SelectedText.Length);
             stringHex = stringHex.Insert(selectionStart, inputChar.ToString());
-            // If the text is not a valid hex number, int.Parse throws from inside OnKeyPress. This
-            // happens, for example, when the text contains a minus sign or would overflow Int32.
-            int textValHex = int.Parse(stringHex, NumberStyles.HexNumber);
-            if (textValHex > this.Maximum)
+            // A key that leaves no hex number in Int32, such as a minus sign, is rejected as well.
+            int textValHex;
+            if (!int.TryParse(stringHex, NumberStyles.HexNumber, null, out textValHex) || textValHex > this.Maximum)
             {
                 return true;
             }
@@ -1096,15 +1074,7 @@ namespace CustomTextBox{
         {
             this.SetNumberFormatInfo();
             string decimalSeparator = this.numberFormatInfo.NumberDecimalSeparator;
-            int selectionStart = 0;
-            if (this.SelectedText == String.Empty)
-            {
-                selectionStart = this.SelectionStart;
-            }
-            else
-            {
-                selectionStart = this.Text.IndexOf(this.SelectedText);
-            }
+            int selectionStart = this.SelectionStart;
             string text = this.Text.Remove(selectionStart, this.SelectedText.Length);
             string negativeSign = this.numberFormatInfo.NegativeSign;
             if (inputChar == negativeSign[0])
@@ -1829,7 +1799,7 @@ namespace CustomTextBox{
             if (dateTimeArray.Length >= 5)
 			{
                 date = dateTimeArray[0] + this.dateTimeFormatInfo.DateSeparator + dateTimeArray[1] + this.dateTimeFormatInfo.DateSeparator + dateTimeArray[2];//dd/mm/yyyy
-                time = dateTimeArray[3] + this.dateTimeFormatInfo.TimeSeparator + dateTimeArray[4] + " " + timeSummary;// hh:mm am/pm
+                time = (dateTimeArray[3] + this.dateTimeFormatInfo.TimeSeparator + dateTimeArray[4] + " " + timeSummary).Trim();// hh:mm am/pm
             }
 			
 			date = CheckValidDate(date);

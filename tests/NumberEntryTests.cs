@@ -96,6 +96,16 @@ namespace CustomTextBox.Tests{
         }
 
         [Fact]
+        public void KeyOverASelectionIsJudgedWhereTheSelectionIs()
+        {
+            TestBox box = NewDecBox();
+            box.Type("55");
+            box.Select(1, 1);
+            box.Type("(");
+            Assert.Equal("55", box.Text);
+        }
+
+        [Fact]
         public void NegativeSignNeedsIsNegativeNeeded()
         {
             TestBox box = NewDecBox();
@@ -162,6 +172,21 @@ namespace CustomTextBox.Tests{
             Assert.Equal(0xAB, textValue);
         }
 
+        [Fact]
+        public void IntegerHexRefusesKeyThatLeavesNoNumber()
+        {
+            TestBox box = NewHexBox();
+            box.IsNegativeNeeded = true;
+            box.Maximum = 0xFFFF;
+            box.Type("ab-");
+            Assert.Equal("AB", box.Text);
+            box = NewHexBox();
+            box.Maximum = Int64.MaxValue;
+            box.MaxLength = 0;
+            box.Type("123456789");
+            Assert.Equal("12345678", box.Text);
+        }
+
         [Theory]
         [InlineData("5", "0010")]
         [InlineData("1FF", "00FF")]
@@ -218,10 +243,10 @@ namespace CustomTextBox.Tests{
         {
             TestBox.SetCulture("de-DE");
             TestBox box = NewDecimalBox();
-            box.Type("12.,5");
-            Assert.Equal("12,5", box.Text);
+            box.Type("150.,5");
+            Assert.Equal("150,5", box.Text);
             box.LeaveBox();
-            Assert.Equal("12,50", box.Text);
+            Assert.Equal("100,00", box.Text);
         }
     }
 }

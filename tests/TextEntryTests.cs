@@ -84,6 +84,16 @@ namespace CustomTextBox.Tests{
         }
 
         [Fact]
+        public void DateTimeKeepsTheTypedTimeWithNoDesignator()
+        {
+            TestBox.SetCulture("de-DE");
+            TestBox box = new TestBox(CCustomTextBox.valueTypes.DateTime);
+            box.Type("31.12.2024 23:15");
+            box.LeaveBox();
+            Assert.Equal("31.12.2024 23:15", box.Text);
+        }
+
+        [Fact]
         public void DateTimeTextInStandardFormIsShownInCulture()
         {
             TestBox.SetCulture("de-DE");
