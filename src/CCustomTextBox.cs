@@ -963,7 +963,7 @@ namespace CustomTextBox{
                         case valueTypes.IntegerHex:
                             if (this.Text == string.Empty)
                             {
-                                this.Text = this.Minimum.ToString();
+                                this.Text = Convert.ToString(this.Minimum, 16);
                                 this.Text = this.Text.ToUpper();
                             }
                             string preZeroHex = (string)null;

@@ -190,7 +190,7 @@ namespace CustomTextBox.Tests{
         [Theory]
         [InlineData("5", "0010")]
         [InlineData("1FF", "00FF")]
-        [InlineData("", "0016")]
+        [InlineData("", "0010")]
         public void IntegerHexLeaveClampsAndPads(string text, string shown)
         {
             TestBox box = NewHexBox();
