@@ -1318,7 +1318,7 @@ namespace CustomTextBox{
                     this.MaxLength = 4 + this.dateTimeFormatInfo.TimeSeparator.Length; //hh:mm
                     if (this.dateTimeFormatInfo.ShortTimePattern.IndexOf("h") != -1)
                     {
-                        this.restrictedChars = this.restrictedChars + this.dateTimeFormatInfo.AMDesignator + this.dateTimeFormatInfo.PMDesignator;
+                        this.restrictedChars = this.restrictedChars + " " + this.dateTimeFormatInfo.AMDesignator + this.dateTimeFormatInfo.PMDesignator;
                         this.MaxLength = this.MaxLength + this.dateTimeFormatInfo.AMDesignator.Length + this.dateTimeFormatInfo.PMDesignator.Length + 1; //am / pm
                     }
                     break;

@@ -64,6 +64,20 @@ namespace CustomTextBox.Tests{
             Assert.Equal("30.04.2024", box.Text);
         }
 
+        [Theory]
+        [InlineData("12:30AM", "12:30 AM")]
+        [InlineData("3:15PM", "3:15 PM")]
+        [InlineData("13:75PM", "12:59 PM")]
+        public void TimeOnTwelveHourClock(string keys, string shown)
+        {
+            TestBox.SetCulture("en-US");
+            TestBox box = new TestBox(CCustomTextBox.valueTypes.Time);
+            box.Type(keys + "x");
+            Assert.Equal(keys, box.Text);
+            box.LeaveBox();
+            Assert.Equal(shown, box.Text);
+        }
+
         [Fact]
         public void TimeOnTwentyFourHourClockIsCapped()
         {
