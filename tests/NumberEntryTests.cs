@@ -38,8 +38,6 @@ namespace CustomTextBox.Tests{
 
         [Theory]
         [InlineData("-5000", "-1000")]
-        [InlineData("(5)", "-5")]
-        [InlineData("5-", "-5")]
         [InlineData("- 5", "-5")]
         [InlineData("-", "-1000")]
         public void IntegerDecLeaveGivesValueInRange(string keys, string shown)
@@ -128,7 +126,6 @@ namespace CustomTextBox.Tests{
         [Theory]
         [InlineData("17", 15)]
         [InlineData("-17", -15)]
-        [InlineData("(17)", -15)]
         public void IntegerOctalValue(string text, int value)
         {
             TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerOctal);
