@@ -56,7 +56,7 @@ namespace CustomTextBox.Tests{
         }
 
         [Fact]
-        public void CutPasteAndDeleteWork()
+        public void CutCopyPasteAndDeleteWork()
         {
             TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerDec);
             box.Type("34");
@@ -68,6 +68,10 @@ namespace CustomTextBox.Tests{
             Assert.Equal("3412", box.Text);
             box.Select(0, 4);
             Assert.Equal(box.ForeColor, box.SelectionColor);
+            box.Select(0, 1);
+            box.mnuCopyClick(null, EventArgs.Empty);
+            Assert.Equal("3", Clipboard.GetText());
+            box.SelectAll();
             box.mnuCutClick(null, EventArgs.Empty);
             Assert.Equal("", box.Text);
             box.mnuPasteClick(null, EventArgs.Empty);
