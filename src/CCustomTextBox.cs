@@ -899,8 +899,9 @@ namespace CustomTextBox{
                         case valueTypes.IntegerOctal:
                             string preZero = (string)null;
                             // Octal and hex values are padded with leading zeros up to MaxLength.
-                            // For example, MaxLength 4 turns "17" into "0017".
-                            for (int i = 0; i < this.MaxLength - this.Text.Length; i++)
+                            // For example, MaxLength 4 turns "17" into "0017". A box left at the
+                            // default MaxLength, Int32.MaxValue, is not padded.
+                            for (int i = 0; this.MaxLength < Int32.MaxValue && i < this.MaxLength - this.Text.Length; i++)
                                 preZero = preZero + "0";
                             if (preZero != null)
                                 this.Text = this.Text.Insert(0, preZero);
@@ -909,14 +910,16 @@ namespace CustomTextBox{
                             string textstringHex = this.Text.ToUpper();
                             // Hex text is clamped to [Minimum, Maximum] and written back in
                             // uppercase. Convert.ToString with base 16 writes a negative bound in
-                            // two's complement.
-                            int textValHex = int.Parse(textstringHex, NumberStyles.HexNumber);
-                            if (textValHex > this.Maximum)
+                            // two's complement. Set or pasted text that makes no hex number in
+                            // Int32, such as one with a sign, falls back to Minimum.
+                            int textValHex;
+                            bool isHexNumber = int.TryParse(textstringHex, NumberStyles.HexNumber, null, out textValHex);
+                            if (isHexNumber && textValHex > this.Maximum)
                             {
                                 textstringHex = Convert.ToString(this.Maximum, 16);
                                 textstringHex = textstringHex.ToUpper();
                             }
-                            else if (textValHex < this.Minimum || this.Text == string.Empty)
+                            else if (!isHexNumber || textValHex < this.Minimum || this.Text == string.Empty)
                             {
                                 textstringHex = Convert.ToString(this.Minimum, 16);
                                 textstringHex = textstringHex.ToUpper();
@@ -926,7 +929,7 @@ namespace CustomTextBox{
                                 this.Text = textstringHex;
                             }
                             string preZeroHex = (string)null;
-                            for (int i = 0; i < this.MaxLength - textstringHex.Length; i++)
+                            for (int i = 0; this.MaxLength < Int32.MaxValue && i < this.MaxLength - textstringHex.Length; i++)
                                 preZeroHex = preZeroHex + "0";
                             if (preZeroHex != null)
                                 this.Text = this.Text.Insert(0, preZeroHex);
@@ -967,7 +970,7 @@ namespace CustomTextBox{
                                 this.Text = this.Text.ToUpper();
                             }
                             string preZeroHex = (string)null;
-                            for (int i = 0; i < this.MaxLength - this.Text.Length; i++)
+                            for (int i = 0; this.MaxLength < Int32.MaxValue && i < this.MaxLength - this.Text.Length; i++)
                                 preZeroHex = preZeroHex + "0";
                             if (preZeroHex != null)
                                 this.Text = this.Text.Insert(0, preZeroHex);
@@ -982,10 +985,10 @@ namespace CustomTextBox{
                         case valueTypes.IntegerOctal:
                             if (this.Text == string.Empty)
                             {
-                                this.Text = this.Minimum.ToString("N", this.numberFormatInfo);
+                                this.Text = (this.Minimum < 0 ? this.numberFormatInfo.NegativeSign : NULLSPACE) + Convert.ToString(Math.Abs(this.Minimum), 8);
                             }
                             string preZero = (string)null;
-                            for (int i = 0; i < this.MaxLength - this.Text.Length; i++)
+                            for (int i = 0; this.MaxLength < Int32.MaxValue && i < this.MaxLength - this.Text.Length; i++)
                                 preZero = preZero + "0";
                             if (preZero != null)
                                 this.Text = this.Text.Insert(0, preZero);

@@ -121,6 +121,10 @@ namespace CustomTextBox.Tests{
             Assert.Equal("12", box.Text);
             box.LeaveBox();
             Assert.Equal("0012", box.Text);
+            box = new TestBox(CCustomTextBox.valueTypes.IntegerOctal);
+            box.Type("17");
+            box.LeaveBox();
+            Assert.Equal("17", box.Text);
         }
 
         [Theory]
@@ -141,9 +145,10 @@ namespace CustomTextBox.Tests{
         {
             TestBox box = new TestBox(CCustomTextBox.valueTypes.IntegerOctal);
             box.MaxLength = 3;
+            box.Minimum = 8;
             box.TextModified = true;
             box.LeaveBox();
-            Assert.Equal("000", box.Text);
+            Assert.Equal("010", box.Text);
         }
 
         private static TestBox NewHexBox()
@@ -170,17 +175,22 @@ namespace CustomTextBox.Tests{
         }
 
         [Fact]
-        public void IntegerHexRefusesKeyThatLeavesNoNumber()
+        public void IntegerHexRefusesTextThatMakesNoNumber()
         {
             TestBox box = NewHexBox();
             box.IsNegativeNeeded = true;
             box.Maximum = 0xFFFF;
             box.Type("ab-");
             Assert.Equal("AB", box.Text);
+            box.Text = "-AB";
+            box.LeaveBox();
+            Assert.Equal("0010", box.Text);
             box = NewHexBox();
             box.Maximum = Int64.MaxValue;
-            box.MaxLength = 0;
+            box.MaxLength = Int32.MaxValue;
             box.Type("123456789");
+            Assert.Equal("12345678", box.Text);
+            box.LeaveBox();
             Assert.Equal("12345678", box.Text);
         }
 
