@@ -199,6 +199,10 @@ namespace CustomTextBox{
 
 		private string restrictedChars;
 		private bool isValidChars;
+		// The user's own set and mode, which Alphanumeric goes back to after another type has
+		// replaced restrictedChars and isValidChars.
+		private string userRestrictedChars;
+		private bool userIsValidChars;
 		private int decimalPlaces;
 		
         /// <summary>
@@ -217,6 +221,7 @@ namespace CustomTextBox{
 			}
 			set
 			{
+                this.userRestrictedChars = value;
                 if (this.restrictedChars != value)
                 {
                     this.restrictedChars = value;
@@ -240,6 +245,7 @@ namespace CustomTextBox{
 			}
 			set
 			{
+                this.userIsValidChars = value;
                 if (this.isValidChars != value)
                 {
 				this.isValidChars = value;
@@ -1166,10 +1172,9 @@ namespace CustomTextBox{
                 {
                     if (this.isValidChars == true)
                     {
-                        // In allow-list mode restrictedChars is not null, because
-                        // SetRestrictedChars has just filled it for every type except
-                        // Alphanumeric.
-                        if (this.restrictedChars.IndexOf((char.ToString(c))) == -1)
+                        // SetRestrictedChars has just filled restrictedChars for every type
+                        // except Alphanumeric, which filters nothing when it has no set.
+                        if (this.restrictedChars != null && this.restrictedChars.IndexOf((char.ToString(c))) == -1)
                         {
                             this.isFoundError = true;
                             return;
@@ -1271,7 +1276,7 @@ namespace CustomTextBox{
             {
                 case valueTypes.IntegerDec:
                     // Every numeric, date and time type switches the control into allow-list mode
-                    // and replaces any RestrictedChars set by the user. Only Alphanumeric keeps
+                    // and replaces any RestrictedChars set by the user. Only Alphanumeric uses
                     // the user's own set and mode.
                     this.isValidChars = true;
                     this.restrictedChars = NUMBERDEC;
@@ -1299,8 +1304,11 @@ namespace CustomTextBox{
                     this.restrictedChars = this.restrictedChars.Insert(0, this.numberFormatInfo.NumberDecimalSeparator);
                     break;
                 case valueTypes.Alphanumeric:
-                    // If Alphanumeric has no restricted set, nothing is filtered. The early return
-                    // also skips the negative-sign block below.
+                    // Alphanumeric goes back to the user's own set and mode. If it has no
+                    // restricted set, nothing is filtered. The early return also skips the
+                    // negative-sign block below.
+                    this.restrictedChars = this.userRestrictedChars;
+                    this.isValidChars = this.userIsValidChars;
                     if (this.restrictedChars == null)
                         return;
                     break;
@@ -1442,7 +1450,7 @@ namespace CustomTextBox{
                     {
                         if (this.isValidChars == true)
                         {
-                            if (this.restrictedChars.IndexOf((char.ToString(c))) == -1)
+                            if (this.restrictedChars != null && this.restrictedChars.IndexOf((char.ToString(c))) == -1)
                             {
                                 // Replace removes every copy of a rejected character at once. When
                                 // that character appears again later in the loop, it is already

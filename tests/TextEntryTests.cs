@@ -18,6 +18,11 @@ namespace CustomTextBox.Tests{
             Assert.Equal("abc", box.Text);
             box.Text = "zaz";
             Assert.Equal("a", box.Text);
+            box.ValueType = CCustomTextBox.valueTypes.IntegerDec;
+            box.Text = "1";
+            box.ValueType = CCustomTextBox.valueTypes.Alphanumeric;
+            box.Text = "xay";
+            Assert.Equal("a", box.Text);
         }
 
         [Fact]
