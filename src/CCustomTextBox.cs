@@ -107,7 +107,7 @@ namespace CustomTextBox{
             }
             set
             {
-                SendMessage(this.Handle, EMSETPASSWORDCHAR, (int)value, 0);
+                SendMessage(this.Handle, EMSETPASSWORDCHAR, value, 0);
             }
         }
 
@@ -343,7 +343,7 @@ namespace CustomTextBox{
 			}
 			set
 			{
-				maximum = (Int64) value;
+				maximum = value;
 			}
 		}
 
@@ -364,7 +364,7 @@ namespace CustomTextBox{
 			}
 			set
 			{
-				minimum = (Int64) value;
+				minimum = value;
 			}
 		}
 
@@ -585,9 +585,9 @@ namespace CustomTextBox{
         /// <returns>true if success, false otherwise</returns>
         public bool GetValidTextValue(ref Object textValue)
         {
-            // The text is copied before any edits are made to it. Later branches read this.Text
+            // The text is taken before any edits are made to it. Later branches read this.Text
             // again when they need the original.
-            string currentText = (string)this.Text.Clone();
+            string currentText = this.Text;
             this.SetNumberFormatInfo();
 
             if (this.isFoundError == true)
@@ -600,9 +600,9 @@ namespace CustomTextBox{
                 switch (this.ValueType)
                 {
                     case valueTypes.IntegerDec:
-                        currentText = currentText.Replace(FRONTPARENTHESIS, (string)NULLSPACE);
-                        currentText = currentText.Replace(LASTPARENTHESIS, (string)NULLSPACE);
-                        currentText = currentText.Replace(this.numberFormatInfo.NegativeSign, (string)NULLSPACE);
+                        currentText = currentText.Replace(FRONTPARENTHESIS, NULLSPACE);
+                        currentText = currentText.Replace(LASTPARENTHESIS, NULLSPACE);
+                        currentText = currentText.Replace(this.numberFormatInfo.NegativeSign, NULLSPACE);
                         currentText = currentText.Replace(" ", "");
                         // When only signs, parentheses or spaces remain, the value defaults to
                         // Minimum. Otherwise the original text, without spaces, is parsed.
@@ -612,7 +612,7 @@ namespace CustomTextBox{
                         }
                         else
                         {
-                            currentText = (string)this.Text.Clone();
+                            currentText = this.Text;
                             currentText = currentText.Replace(" ", "");
                         }
                         // When Minimum equals Maximum, the range check is skipped and no clamping
@@ -643,9 +643,9 @@ namespace CustomTextBox{
                         int number1 = 0;
                         if (this.Text.IndexOf(FRONTPARENTHESIS) != -1 || this.Text.IndexOf(LASTPARENTHESIS) != -1 || this.Text.IndexOf(this.numberFormatInfo.NegativeSign) != -1)
                         {
-                            currentText = currentText.Replace(FRONTPARENTHESIS, (string)NULLSPACE);
-                            currentText = currentText.Replace(LASTPARENTHESIS, (string)NULLSPACE);
-                            currentText = currentText.Replace(this.numberFormatInfo.NegativeSign, (string)NULLSPACE);
+                            currentText = currentText.Replace(FRONTPARENTHESIS, NULLSPACE);
+                            currentText = currentText.Replace(LASTPARENTHESIS, NULLSPACE);
+                            currentText = currentText.Replace(this.numberFormatInfo.NegativeSign, NULLSPACE);
                             for (int i = 0; i < currentText.Length; i++)
                             {
                                 // Octal digits are summed from the right as digit times 8 to the
@@ -668,9 +668,9 @@ namespace CustomTextBox{
                         textValue = int.Parse(currentText, NumberStyles.HexNumber);
                         break;
                     case valueTypes.Decimal:
-                        currentText = currentText.Replace(FRONTPARENTHESIS, (string)NULLSPACE);
-                        currentText = currentText.Replace(LASTPARENTHESIS, (string)NULLSPACE);
-                        currentText = currentText.Replace(this.numberFormatInfo.NegativeSign, (string)NULLSPACE);
+                        currentText = currentText.Replace(FRONTPARENTHESIS, NULLSPACE);
+                        currentText = currentText.Replace(LASTPARENTHESIS, NULLSPACE);
+                        currentText = currentText.Replace(this.numberFormatInfo.NegativeSign, NULLSPACE);
                         currentText = currentText.Replace(" ", "");
                         if (currentText.Trim() == String.Empty)
                         {
@@ -678,7 +678,7 @@ namespace CustomTextBox{
                         }
                         else
                         {
-                            currentText = (string)this.Text.Clone();
+                            currentText = this.Text;
                             currentText = currentText.Replace(" ", "");
                         }
                         if (Minimum != Maximum)
@@ -704,13 +704,13 @@ namespace CustomTextBox{
                         }
                         break;
                     case valueTypes.Date:
-                        textValue = this.Text.Clone();
+                        textValue = this.Text;
                         break;
                     case valueTypes.Time:
-                        textValue = this.Text.Clone();
+                        textValue = this.Text;
                         break;
                     case valueTypes.DateTime:
-                        textValue = this.Text.Clone();
+                        textValue = this.Text;
                         break;
                 }
             }
@@ -903,7 +903,7 @@ namespace CustomTextBox{
                             }
                             break;
                         case valueTypes.IntegerOctal:
-                            string preZero = (string)null;
+                            string preZero = null;
                             // Octal and hex values are padded with leading zeros up to MaxLength.
                             // For example, MaxLength 4 turns "17" into "0017". A box left at the
                             // default MaxLength, Int32.MaxValue, is not padded.
@@ -934,7 +934,7 @@ namespace CustomTextBox{
                             {
                                 this.Text = textstringHex;
                             }
-                            string preZeroHex = (string)null;
+                            string preZeroHex = null;
                             for (int i = 0; this.MaxLength < Int32.MaxValue && i < this.MaxLength - textstringHex.Length; i++)
                                 preZeroHex = preZeroHex + "0";
                             if (preZeroHex != null)
@@ -975,7 +975,7 @@ namespace CustomTextBox{
                                 this.Text = Convert.ToString(this.Minimum, 16);
                                 this.Text = this.Text.ToUpper();
                             }
-                            string preZeroHex = (string)null;
+                            string preZeroHex = null;
                             for (int i = 0; this.MaxLength < Int32.MaxValue && i < this.MaxLength - this.Text.Length; i++)
                                 preZeroHex = preZeroHex + "0";
                             if (preZeroHex != null)
@@ -993,7 +993,7 @@ namespace CustomTextBox{
                             {
                                 this.Text = (this.Minimum < 0 ? this.numberFormatInfo.NegativeSign : NULLSPACE) + Convert.ToString(Math.Abs(this.Minimum), 8);
                             }
-                            string preZero = (string)null;
+                            string preZero = null;
                             for (int i = 0; this.MaxLength < Int32.MaxValue && i < this.MaxLength - this.Text.Length; i++)
                                 preZero = preZero + "0";
                             if (preZero != null)
@@ -1132,9 +1132,9 @@ namespace CustomTextBox{
                             if (text.IndexOf(decimalSeparator) != -1 && selectionStart > text.IndexOf(decimalSeparator))
                             {
                                 string textCheckPlaceHolder = text;
-                                textCheckPlaceHolder = textCheckPlaceHolder.Replace(FRONTPARENTHESIS, (string)NULLSPACE);
-                                textCheckPlaceHolder = textCheckPlaceHolder.Replace(LASTPARENTHESIS, (string)NULLSPACE);
-                                textCheckPlaceHolder = textCheckPlaceHolder.Replace(this.numberFormatInfo.NegativeSign, (string)NULLSPACE);
+                                textCheckPlaceHolder = textCheckPlaceHolder.Replace(FRONTPARENTHESIS, NULLSPACE);
+                                textCheckPlaceHolder = textCheckPlaceHolder.Replace(LASTPARENTHESIS, NULLSPACE);
+                                textCheckPlaceHolder = textCheckPlaceHolder.Replace(this.numberFormatInfo.NegativeSign, NULLSPACE);
                                 textCheckPlaceHolder = textCheckPlaceHolder.Replace(" ", "");
                                 // The fraction length is counted after removing signs, parentheses
                                 // and spaces, so "(1.25)" still counts as 2 fractional digits.
@@ -1566,9 +1566,9 @@ namespace CustomTextBox{
             if (currentText.IndexOf(this.numberFormatInfo.NumberDecimalSeparator) != -1 && selectionStart > currentText.IndexOf(this.numberFormatInfo.NumberDecimalSeparator))
             {
                 string textCheckPlaceHolder = currentText;
-                textCheckPlaceHolder = textCheckPlaceHolder.Replace(FRONTPARENTHESIS, (string)NULLSPACE);
-                textCheckPlaceHolder = textCheckPlaceHolder.Replace(LASTPARENTHESIS, (string)NULLSPACE);
-                textCheckPlaceHolder = textCheckPlaceHolder.Replace(this.numberFormatInfo.NegativeSign, (string)NULLSPACE);
+                textCheckPlaceHolder = textCheckPlaceHolder.Replace(FRONTPARENTHESIS, NULLSPACE);
+                textCheckPlaceHolder = textCheckPlaceHolder.Replace(LASTPARENTHESIS, NULLSPACE);
+                textCheckPlaceHolder = textCheckPlaceHolder.Replace(this.numberFormatInfo.NegativeSign, NULLSPACE);
                 textCheckPlaceHolder = textCheckPlaceHolder.Replace(" ", "");
                 if (textCheckPlaceHolder.Length - textCheckPlaceHolder.IndexOf(this.numberFormatInfo.NumberDecimalSeparator) - 1 >= this.decimalPlaces)
                 {
@@ -2017,7 +2017,7 @@ namespace CustomTextBox{
             {
                 // If the text cannot be parsed, the value is Minimum. Callers cannot tell a failed
                 // parse from a real Minimum.
-                value = (decimal)this.Minimum;
+                value = this.Minimum;
             }
             return value;
         }
@@ -2031,7 +2031,7 @@ namespace CustomTextBox{
             }
             catch (Exception)
             {
-                value = (decimal)this.Minimum;
+                value = this.Minimum;
             }
             return value;
         }
@@ -2053,7 +2053,7 @@ namespace CustomTextBox{
                 {
                     if (msg.Msg == WM_KEYDOWN)
                     {
-                        Keys key = (Keys)keyData;
+                        Keys key = keyData;
                         if (key == Keys.Delete)
                         {
                             return true;
