@@ -101,9 +101,7 @@ namespace CustomTextBox{
         {
             get
             {
-                int RetVal;
-                RetVal = SendMessage(this.Handle, EMGETPASSWORDCHAR, 0, 0);
-                return (char)RetVal;
+                return (char)SendMessage(this.Handle, EMGETPASSWORDCHAR, 0, 0);
             }
             set
             {
@@ -128,7 +126,6 @@ namespace CustomTextBox{
                     if (dateTimeArray.Length == 5)
                     {
                         System.DateTime currentDateTime = System.DateTime.Now;
-                        //addstring
                         string yearCompare = currentDateTime.Year.ToString("0000");
                         if (dateTimeArray[0].Length < yearCompare.Length)
                         {
@@ -155,8 +152,6 @@ namespace CustomTextBox{
                         int hour = Convert.ToInt32(dateTimeArray[3]);
                         int minute = Convert.ToInt32(dateTimeArray[4]);
                         System.DateTime dateToFormat = new System.DateTime(year, month, day, hour, minute, 0, 0);
-                        dateToFormat.ToShortDateString();
-                        dateToFormat.ToShortTimeString();
                         value = dateToFormat.ToShortDateString() + " " + dateToFormat.ToShortTimeString();
                     }
                 }
@@ -887,7 +882,6 @@ namespace CustomTextBox{
                 this.CheckTextStringOnLeave(this.Text);
                 if (this.isFoundError == false)
                 {
-                    string currentText = this.Text;
                     switch (this.ValueType)
                     {
                         case valueTypes.IntegerDec:
@@ -966,7 +960,6 @@ namespace CustomTextBox{
         // this is for empty text error
                 else
                 {
-                    string currentText = this.Text;
                     switch (this.ValueType)
                     {
                         case valueTypes.IntegerHex:
@@ -1586,7 +1579,6 @@ namespace CustomTextBox{
             string year = currentDateTime.Year.ToString("0000");
             string month = currentDateTime.Month.ToString("00");
             string day = currentDateTime.Day.ToString("00");
-            currentDateTime.ToShortDateString();
 
             char[] separator = this.dateTimeFormatInfo.DateSeparator.ToCharArray();
             string[] dateArray = date.Split(separator);
@@ -1972,8 +1964,7 @@ namespace CustomTextBox{
                     return;
                 }
                 //if menuitem
-                ImageList imgList = null;
-                myDraw.DrawMenu(e.Bounds, bSelected, false, imgList);
+                myDraw.DrawMenu(e.Bounds, bSelected, false, null);
             }
             catch (Exception)
             {
@@ -2053,16 +2044,14 @@ namespace CustomTextBox{
                 {
                     if (msg.Msg == WM_KEYDOWN)
                     {
-                        Keys key = keyData;
-                        if (key == Keys.Delete)
+                        if (keyData == Keys.Delete)
                         {
                             return true;
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    ex.ToString();
                 }
             }
             return base.ProcessCmdKey(ref msg, keyData);
