@@ -365,7 +365,7 @@ namespace CustomTextBox{
 
         private bool convertToUpperCase;
 
-        private Boolean fontColor;
+        private Boolean isSettingFontStyle;
 
         /// <summary>
         /// Convert to upper case property.
@@ -420,7 +420,7 @@ namespace CustomTextBox{
 		{
 			this.isFoundError = false;
             this.isFNeeded = true;
-            this.fontColor = false;
+            this.isSettingFontStyle = false;
 			InitializeComponent();
 			
 			this.TextChanged += new EventHandler(this.CustomTextBoxTextChanged);
@@ -545,7 +545,7 @@ namespace CustomTextBox{
             }
         }
 		#endregion
-		#region Disopse
+		#region Dispose
 
 		/// <summary> 
 		/// Clean up any resources being used.
@@ -635,7 +635,7 @@ namespace CustomTextBox{
                         }
                         break;
                     case valueTypes.IntegerOctal:
-                        int number1 = 0;
+                        int octalValue = 0;
                         if (this.Text.IndexOf(FRONTPARENTHESIS) != -1 || this.Text.IndexOf(LASTPARENTHESIS) != -1 || this.Text.IndexOf(this.numberFormatInfo.NegativeSign) != -1)
                         {
                             currentText = currentText.Replace(FRONTPARENTHESIS, NULLSPACE);
@@ -646,18 +646,18 @@ namespace CustomTextBox{
                                 // Octal digits are summed from the right as digit times 8 to the
                                 // power of i. For example, "17" gives 7 + 1×8 = 15. A negative
                                 // sign or parenthesis anywhere makes the result negative.
-                                number1 = number1 + int.Parse(currentText.Substring(currentText.Length - i - 1, 1)) * (int)Math.Pow(8, i);
+                                octalValue = octalValue + int.Parse(currentText.Substring(currentText.Length - i - 1, 1)) * (int)Math.Pow(8, i);
                             }
-                            number1 = -number1;
+                            octalValue = -octalValue;
                         }
                         else
                         {
                             for (int i = 0; i < currentText.Length; i++)
                             {
-                                number1 = number1 + int.Parse(currentText.Substring(currentText.Length - i - 1, 1)) * (int)Math.Pow(8, i);
+                                octalValue = octalValue + int.Parse(currentText.Substring(currentText.Length - i - 1, 1)) * (int)Math.Pow(8, i);
                             }
                         }
-                        textValue = number1;
+                        textValue = octalValue;
                         break;
                     case valueTypes.IntegerHex:
                         textValue = int.Parse(currentText, NumberStyles.HexNumber);
@@ -1412,7 +1412,7 @@ namespace CustomTextBox{
         {
             // SetFontStyle raises this flag while it recolours the text, so the selection and
             // colour changes it makes are not filtered or counted as user edits.
-            if (this.fontColor == false)
+            if (this.isSettingFontStyle == false)
             {
                 // Text loaded by code or shown read-only is never filtered, and it resets the
                 // modified flag so that OnLeave does not reformat it.
@@ -1471,9 +1471,9 @@ namespace CustomTextBox{
             }
         }
 
-        private bool CheckErrorNegativeSign(int selectionStart, string currentText, char negativeSign)
+        private bool CheckErrorNegativeSign(int selectionStart, string currentText, char inputChar)
         {
-            switch (negativeSign)
+            switch (inputChar)
             {
                 case '(':
                     // An opening parenthesis must be the first character, and only when there is
@@ -1607,8 +1607,8 @@ namespace CustomTextBox{
                 // y, m or d by position. For example, "dd.MM.yyyy" gives day, month, year.
                 shortDatePattern = shortDatePattern.Replace(this.dateTimeFormatInfo.DateSeparator, "/");
                 shortDatePattern = shortDatePattern.ToLower();
-                char[] indexFormatties = "/".ToCharArray();
-                string[] formatDate = shortDatePattern.Split(indexFormatties);
+                char[] patternSeparator = "/".ToCharArray();
+                string[] formatDate = shortDatePattern.Split(patternSeparator);
                 for (int indexDate = 0; indexDate < 3; indexDate++)
                 {
                     if (formatDate[indexDate].IndexOf("y") != -1)
@@ -1672,19 +1672,19 @@ namespace CustomTextBox{
             string hour = currentDateTime.Hour.ToString("00");
             string minute = currentDateTime.Minute.ToString("00");
             //check is AM/PM
-            string summerTime = string.Empty;
+            string amPmDesignator = string.Empty;
             if (time.IndexOf(this.dateTimeFormatInfo.AMDesignator) != -1)
             {
-                summerTime = this.dateTimeFormatInfo.AMDesignator;
+                amPmDesignator = this.dateTimeFormatInfo.AMDesignator;
             }
             if (time.IndexOf(this.dateTimeFormatInfo.PMDesignator) != -1)
             {
-                summerTime = this.dateTimeFormatInfo.PMDesignator;
+                amPmDesignator = this.dateTimeFormatInfo.PMDesignator;
             }
             //remove empty & AM/PM if needed
-            if (summerTime != string.Empty)
+            if (amPmDesignator != string.Empty)
             {
-                time = time.Replace(summerTime, "");
+                time = time.Replace(amPmDesignator, "");
                 time = time.Replace(" ", "");
             }
 
@@ -1715,15 +1715,15 @@ namespace CustomTextBox{
             {
                 timeFormatPattern = timeFormatPattern.Replace(this.dateTimeFormatInfo.TimeSeparator, "/");
                 timeFormatPattern = timeFormatPattern.ToLower();
-                char[] indexFormatties = "/".ToCharArray();
-                string[] formatDate = timeFormatPattern.Split(indexFormatties);
-                for (int indexTime = 0; indexTime < formatDate.Length; indexTime++)
+                char[] patternSeparator = "/".ToCharArray();
+                string[] formatTime = timeFormatPattern.Split(patternSeparator);
+                for (int indexTime = 0; indexTime < formatTime.Length; indexTime++)
                 {
-                    if (formatDate[indexTime].IndexOf("h") != -1)
+                    if (formatTime[indexTime].IndexOf("h") != -1)
                     {
                         hour = timeArray[indexTime];
                     }
-                    if (formatDate[indexTime].IndexOf("m") != -1)
+                    if (formatTime[indexTime].IndexOf("m") != -1)
                     {
                         minute = timeArray[indexTime];
                     }
@@ -1742,7 +1742,7 @@ namespace CustomTextBox{
                 {
                     valueHour = maxHour;
                 }
-                if (summerTime.Equals(this.dateTimeFormatInfo.PMDesignator))
+                if (amPmDesignator.Equals(this.dateTimeFormatInfo.PMDesignator))
                 {
                     valueHour = valueHour + maxHour;
                     if (valueHour == 24)
@@ -1786,23 +1786,23 @@ namespace CustomTextBox{
             dateAndTime = dateAndTime.Replace(this.dateTimeFormatInfo.DateSeparator,"/");
             dateAndTime = dateAndTime.Replace(this.dateTimeFormatInfo.TimeSeparator, "/");
 			dateAndTime = dateAndTime.Replace(" ","/");
-            string timeSummary = string.Empty;
+            string amPmDesignator = string.Empty;
 			char[] separator = SEPARATORDATETIME.ToCharArray();
             string[] dateTimeArray = dateAndTime.Split(separator);
             //check is AM/PM
             if (dateAndTime.IndexOf(this.dateTimeFormatInfo.AMDesignator) != -1)
             {
-                timeSummary = this.dateTimeFormatInfo.AMDesignator;
+                amPmDesignator = this.dateTimeFormatInfo.AMDesignator;
             }
             if (dateAndTime.IndexOf(this.dateTimeFormatInfo.PMDesignator) != -1)
             {
-                timeSummary = this.dateTimeFormatInfo.PMDesignator;
+                amPmDesignator = this.dateTimeFormatInfo.PMDesignator;
             }
 
             if (dateTimeArray.Length >= 5)
 			{
                 date = dateTimeArray[0] + this.dateTimeFormatInfo.DateSeparator + dateTimeArray[1] + this.dateTimeFormatInfo.DateSeparator + dateTimeArray[2];//dd/mm/yyyy
-                time = (dateTimeArray[3] + this.dateTimeFormatInfo.TimeSeparator + dateTimeArray[4] + " " + timeSummary).Trim();// hh:mm am/pm
+                time = (dateTimeArray[3] + this.dateTimeFormatInfo.TimeSeparator + dateTimeArray[4] + " " + amPmDesignator).Trim();// hh:mm am/pm
             }
 			
 			date = CheckValidDate(date);
@@ -2071,14 +2071,14 @@ namespace CustomTextBox{
 
         private void SetFontStyle(Color fontColor)
         {
-            this.fontColor = true;
+            this.isSettingFontStyle = true;
             // The whole text is selected to apply the font and colour, then the caret goes to the
-            // end. The fontColor flag keeps TextChanged from filtering during this step.
+            // end. The isSettingFontStyle flag keeps TextChanged from filtering during this step.
             this.Select(0, this.Text.Length);
             this.SelectionFont = this.Font;
             this.SelectionColor = fontColor;
             this.Select(this.Text.Length, 0);
-            this.fontColor = false;
+            this.isSettingFontStyle = false;
         }
 
         private Boolean valuefromLoad;
