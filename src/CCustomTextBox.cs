@@ -1352,11 +1352,11 @@ namespace CustomTextBox{
         private bool CheckNegativeSignAndParenthesis(string textString)
         {
             this.SetNumberFormatInfo();
-            if (textString.IndexOf("(") != -1 && textString.IndexOf("(") != textString.LastIndexOf("("))
+            if (textString.IndexOf(FRONTPARENTHESIS) != -1 && textString.IndexOf(FRONTPARENTHESIS) != textString.LastIndexOf(FRONTPARENTHESIS))
             {
                 return false;
             }
-            if (textString.IndexOf(")") != -1 && textString.IndexOf(")") != textString.LastIndexOf(")"))
+            if (textString.IndexOf(LASTPARENTHESIS) != -1 && textString.IndexOf(LASTPARENTHESIS) != textString.LastIndexOf(LASTPARENTHESIS))
             {
                 return false;
             }
@@ -1605,9 +1605,9 @@ namespace CustomTextBox{
                 string shortDatePattern = this.dateTimeFormatInfo.ShortDatePattern;
                 // Each culture pattern is turned into "/" parts, so every part can be matched to
                 // y, m or d by position. For example, "dd.MM.yyyy" gives day, month, year.
-                shortDatePattern = shortDatePattern.Replace(this.dateTimeFormatInfo.DateSeparator, "/");
+                shortDatePattern = shortDatePattern.Replace(this.dateTimeFormatInfo.DateSeparator, SEPARATORDATETIME);
                 shortDatePattern = shortDatePattern.ToLower();
-                char[] patternSeparator = "/".ToCharArray();
+                char[] patternSeparator = SEPARATORDATETIME.ToCharArray();
                 string[] formatDate = shortDatePattern.Split(patternSeparator);
                 for (int indexDate = 0; indexDate < 3; indexDate++)
                 {
@@ -1713,9 +1713,9 @@ namespace CustomTextBox{
             //reset date string
             if (validTime)
             {
-                timeFormatPattern = timeFormatPattern.Replace(this.dateTimeFormatInfo.TimeSeparator, "/");
+                timeFormatPattern = timeFormatPattern.Replace(this.dateTimeFormatInfo.TimeSeparator, SEPARATORDATETIME);
                 timeFormatPattern = timeFormatPattern.ToLower();
-                char[] patternSeparator = "/".ToCharArray();
+                char[] patternSeparator = SEPARATORDATETIME.ToCharArray();
                 string[] formatTime = timeFormatPattern.Split(patternSeparator);
                 for (int indexTime = 0; indexTime < formatTime.Length; indexTime++)
                 {
@@ -1783,9 +1783,9 @@ namespace CustomTextBox{
             // Both separators and the space are turned into "/", so the input splits into date
             // parts and time parts. At least 5 pieces are needed, otherwise the current date and
             // time are used.
-            dateAndTime = dateAndTime.Replace(this.dateTimeFormatInfo.DateSeparator,"/");
-            dateAndTime = dateAndTime.Replace(this.dateTimeFormatInfo.TimeSeparator, "/");
-			dateAndTime = dateAndTime.Replace(" ","/");
+            dateAndTime = dateAndTime.Replace(this.dateTimeFormatInfo.DateSeparator, SEPARATORDATETIME);
+            dateAndTime = dateAndTime.Replace(this.dateTimeFormatInfo.TimeSeparator, SEPARATORDATETIME);
+			dateAndTime = dateAndTime.Replace(" ", SEPARATORDATETIME);
             string amPmDesignator = string.Empty;
 			char[] separator = SEPARATORDATETIME.ToCharArray();
             string[] dateTimeArray = dateAndTime.Split(separator);
